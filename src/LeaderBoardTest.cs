@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class LeaderBoardTest : MonoBehaviour
+{
+    private string leaderboadrId = "YOUR_LEADERBOARD_ID";
+
+    public void OnGPSSignInClicked()
+    {
+
+        GoogleGameCenter.beginSignIn();
+    }
+
+    public void OnGPSHighScoreClicked()
+    {
+        // A fixed score of 500 is submitted, not the player's score.
+        GoogleGameCenter.SubmitScore(leaderboadrId, 500);
+    }
+
+    public void OnGPSShowScoreClicked()
+    {
+        GoogleGameCenter.showLeaderboard(leaderboadrId);
+    }
+
+    public void ShowConsoliAds()
+    {
+        ConsoliAds.Instance.ShowInterstitial(0);
+    }
+
+}
