@@ -225,12 +225,12 @@ public class DataManager : MonoBehaviour
     {
         set
         {
-            PlayerPrefsArray.SetBoolArray(BuyPlayer, value);
+            PlayerPrefsX.SetBoolArray(BuyPlayer, value);
         }
         get
         {
     
-            return PlayerPrefsArray.GetBoolArray(BuyPlayer);
+            return PlayerPrefsX.GetBoolArray(BuyPlayer);
         }
     }
 
@@ -238,12 +238,12 @@ public class DataManager : MonoBehaviour
     {
         set
         {
-            PlayerPrefsArray.SetBoolArray(BuyDress, value);
+            PlayerPrefsX.SetBoolArray(BuyDress, value);
         }
         get
         {
 
-            return PlayerPrefsArray.GetBoolArray(BuyDress);
+            return PlayerPrefsX.GetBoolArray(BuyDress);
         }
     }
     public int TotalDiamondsPick
@@ -297,12 +297,12 @@ public class DataManager : MonoBehaviour
     {
         set
         {
-            PlayerPrefsArray.SetBoolArray(_IsAlphabetPick, value);
+            PlayerPrefsX.SetBoolArray(_IsAlphabetPick, value);
         }
         get
         {
 
-            return PlayerPrefsArray.GetBoolArray(_IsAlphabetPick);
+            return PlayerPrefsX.GetBoolArray(_IsAlphabetPick);
         }
     }
     public int GetTodaysChallengedIndex

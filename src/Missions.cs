@@ -83,7 +83,7 @@ public class Missions : MonoBehaviour
         else if(_Missions[currentMissionActive + 1].Contains(value) &&
             _Missions[currentMissionActive + 1].Contains(powerUp))
         {
-            MissionToggle[currentMissionActive].isOn = true;
+            MissionToggle[currentMissionActive + 1].isOn = true;
         }
     }
     public void CheckScore()

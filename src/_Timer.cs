@@ -12,24 +12,24 @@ public class _Timer : MonoBehaviour
     void OnEnable()
     {
         //Initialize Three Variable
-        int currentTime = (int)DateTime.Now.TimeOfDay.TotalMinutes;
-        // At 13:45:30, hours is 13, mints is 45 and seconds is 30. The display is then 24 - 13 and
-        // 60 - 45, giving 11 : 15.
-        hours = currentTime / 60;
-        mints = currentTime % 60;
-        seconds = DateTime.Now.TimeOfDay.Seconds;
+        int timeLeft = 24 * 60 * 60 - (int)DateTime.Now.TimeOfDay.TotalSeconds;
+        // The time left until midnight: at 13:45:30, hours is 10, mints is 14 and seconds is 30.
+        hours = timeLeft / 3600;
+        mints = timeLeft / 60 % 60;
+        seconds = timeLeft % 60;
         InvokeRepeating("UpdateTimer", 1, 1);
     }
 
     void UpdateTimer()
     {
-        if (seconds == 1)
+        if (seconds == 0)
         {
-            mints++;
+            mints--;
             seconds = 59;
-            if (mints == 1)
+            if (mints == -1)
             {
-                hours++; 
+                mints = 59;
+                hours--; 
             }
         }
         else
@@ -37,17 +37,6 @@ public class _Timer : MonoBehaviour
             seconds--;
         }
 
-        if (seconds < 10)
-        {
-            timerText.text = (24 - hours) + " : " + (60 - mints) +" : 0"+ seconds;
-        }
-        else if((60 -mints) < 10)
-        {
-            timerText.text = (24 - hours) + " : 0" + (60 - mints) + " : " + seconds;
-        }
-        else
-        {
-            timerText.text = (24 - hours) + " : " + (60 - mints) + " : " + seconds;
-        }
+        timerText.text = hours + " : " + mints.ToString("00") + " : " + seconds.ToString("00");
     }
 }

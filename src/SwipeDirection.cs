@@ -1,0 +1,7 @@
+public enum SwipeDirection
+{
+    Up,
+    Down,
+    Left,
+    Right
+}
