@@ -13,7 +13,7 @@ public class PlayerScript : MonoBehaviour
     /// </summary>
     public float baseHeight;
     public int currentLane = 1;
-    public float speed = 15;
+    public float speed = 20;
     public float laneChangeSpeed = 20;
     public float jumpSpeed = 12;
     public float gravity = 30;

@@ -33,9 +33,12 @@ namespace UnityEngine
             Engine.destroyQueue.Add(o);
         }
 
+        /// <summary>As in Unity, only a root object is kept across loads.</summary>
         public static void DontDestroyOnLoad(Object o)
         {
-            Engine.Root((o as Component)?.gameObject ?? (GameObject)o).kept = true;
+            GameObject go = (o as Component)?.gameObject ?? (GameObject)o;
+            if (go.transform.parent == null)
+                go.kept = true;
         }
 
         public static GameObject Instantiate(GameObject original)

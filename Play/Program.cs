@@ -1,0 +1,122 @@
+// The start. Unity would load the first scene and run its loop; this program does that part and no
+// more: it registers the two scenes, loads "Main Menu", keeps PlayerPrefs in a file in the working
+// folder, and turns typed lines into what a player does, printing the screen after each.
+using System;
+using System.Globalization;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+static class Program
+{
+    static readonly Vector2 middle = new Vector2(400, 300);
+
+    static void Main()
+    {
+        PlayerPrefs.UseFile("PlayerPrefs.json");
+        Scenes.Register();
+        Engine.Start("Main Menu");
+        Engine.Run(0.1f);
+        PrintScreen();
+        string line;
+        while (!Engine.quit && (line = Console.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+                continue;
+            if (Do(words))
+                PrintScreen();
+            else
+                Console.WriteLine("Unknown: " + line.Trim());
+        }
+        PlayerPrefs.Save();
+    }
+
+    static bool Do(string[] words)
+    {
+        string rest = string.Join(" ", words, 1, words.Length - 1);
+        switch (words[0])
+        {
+            case "tap":
+                Press(0, middle);
+                return true;
+            case "rightclick":
+                Press(1, middle);
+                return true;
+            case "swipe":
+                int i = Array.IndexOf(new[] { "left", "right", "up", "down" }, rest);
+                if (i < 0)
+                    return false;
+                Press(0, middle + new Vector2(new[] { -100, 100, 0, 0 }[i], new[] { 0, 0, 100, -100 }[i]));
+                return true;
+            case "key":
+                if (!Enum.TryParse(rest, out KeyCode key))
+                    return false;
+                Input.PressKey(key);
+                Engine.Run(2 / 30f);
+                return true;
+            case "click":
+                GameObject clicked = GameObject.Find(rest);
+                if (clicked == null)
+                    return false;
+                Engine.Click(clicked);
+                Engine.Run(2 / 30f);
+                return true;
+            case "wait":
+                if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+                    return false;
+                Engine.Run(seconds);
+                return true;
+        }
+        return words.Length <= 2 && CallButton(words[0], words.Length == 2 ? rest : null);
+    }
+
+    /// <summary>As a UI button's onClick: the public method of this name on the first active component that has it.</summary>
+    static bool CallButton(string name, string number)
+    {
+        int value = 0;
+        if (number != null && !int.TryParse(number, out value))
+            return false;
+        foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
+        {
+            MethodInfo method = b.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
+            if (method == null || method.DeclaringType.Assembly == typeof(MonoBehaviour).Assembly)
+                continue;
+            ParameterInfo[] parameters = method.GetParameters();
+            if (number == null ? parameters.Length != 0 : parameters.Length != 1 || parameters[0].ParameterType != typeof(int))
+                continue;
+            try
+            {
+                method.Invoke(b, number == null ? null : new object[] { value });
+            }
+            catch (TargetInvocationException e)
+            {
+                Console.WriteLine(e.InnerException);
+            }
+            Engine.Run(2 / 30f);
+            return true;
+        }
+        return false;
+    }
+
+    /// <summary>A press in the middle of the screen and, a frame later, the release here.</summary>
+    static void Press(int button, Vector2 release)
+    {
+        Input.PressMouse(button, middle);
+        Engine.Frame(1 / 30f);
+        Input.ReleaseMouse(button, release);
+        Engine.Run(2 / 30f);
+    }
+
+    static void PrintScreen()
+    {
+        Console.WriteLine("== " + SceneManager.GetActiveScene().name + " ==");
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
+            Console.WriteLine(text.transform.parent.name + "/" + text.name + ": " + text.text);
+        foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
+            Console.WriteLine(text.name + ": " + text.text?.Replace("\n", " "));
+        if (PlayerScript.instance)
+            Console.WriteLine("Player: lane " + PlayerScript.instance.currentLane + ", position " + PlayerScript.instance.transform.position + ", state " + MyGame.gameState);
+    }
+}
