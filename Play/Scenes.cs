@@ -36,16 +36,16 @@ public static class Scenes
         Pickup("Magnet", "Magnet", firstBlock.transform, 0, 1, 5).AddComponent<RotationScript>().rotate = true;
         Coins(firstBlock.transform, -3, 10, 40);
 
-        GameObject jetPackBlock = Block("JetPackBlock", new[] { T, N, N }, new[] { N, B, N }, new[] { N, N, S });
+        GameObject jetPackBlock = Block("JetPackBlock", new[] { T, N, N }, new[] { N, N, B }, new[] { N, N, S });
         Coins(jetPackBlock.transform, 0, 10, 30);
-        Pickup("JetPack", "JetPack", jetPackBlock.transform, 0, 1, 50);
-        GameObject gem = Pickup("Gem", "Gem", jetPackBlock.transform, 0, 1, 65);
+        GameObject gem = Pickup("Gem", "Gem", jetPackBlock.transform, 0, 1, 35);
         gem.GetComponent<BoxCollider>().size = new Vector3(5, 5, 5);
         gem.AddComponent<ActionOnCollision>();
+        Pickup("JetPack", "JetPack", jetPackBlock.transform, 0, 1, 40);
 
-        GameObject boosterBlock = Block("BoosterBlock", new[] { B, N, T }, new[] { T, N, N }, new[] { N, S, N });
-        Pickup("ScoreBooster", "ScoreBooster", boosterBlock.transform, 0, 1, 45).AddComponent<ScaleUpDown>();
-        Coins(boosterBlock.transform, 0, 50, 70);
+        GameObject boosterBlock = Block("BoosterBlock", new[] { B, N, T }, new[] { N, N, B }, new[] { N, S, N });
+        Pickup("ScoreBooster", "ScoreBooster", boosterBlock.transform, 0, 1, 10).AddComponent<ScaleUpDown>();
+        Coins(boosterBlock.transform, 0, 15, 40);
         Body(Pickup("Hammer", "Obstacle", boosterBlock.transform, -3, 0, 40), new Vector3(2.5f, 3, 1)).AddComponent<HammerMovement>().direction = 90;
         blockPrefabs = new[] { firstBlock, jetPackBlock, boosterBlock };
     }
