@@ -10,8 +10,14 @@ using Xunit;
 /// Each test starts from cleared PlayerPrefs and loads a scene built by Play's builders, then plays
 /// it as a user would: taps, swipes, keys and button calls, in game time.
 /// </summary>
-public abstract class GameTest
+public abstract class GameTest : System.IDisposable
 {
+    /// <summary>The engine logs a script's exception and goes on, as Unity does: no test may leave one behind.</summary>
+    public void Dispose()
+    {
+        Assert.DoesNotContain(Engine.log, line => line != null && line.Contains("Exception"));
+    }
+
     static GameTest()
     {
         Scenes.Register();
@@ -51,6 +57,15 @@ public abstract class GameTest
     {
         Engine.Click(GameObject.Find(name));
         Wait(0.3f);
+    }
+
+    /// <summary>A block prefab with these items in the left lane and none in the others.</summary>
+    protected static GameObject TestBlock(params ItemType[] left)
+    {
+        BlockScript block = Engine.Asset(new GameObject("TestBlock")).AddComponent<BlockScript>();
+        block.leftLaneItem = left;
+        block.centerLaneItem = block.rightLaneItem = new ItemType[0];
+        return block.gameObject;
     }
 
     protected static T Find<T>() where T : Component

@@ -361,6 +361,7 @@ public class MainMenuTests : GameTest
     {
         PlayerPrefs.SetInt("LastDay", Today);
         PlayerPrefs.SetInt("isChallengeCompletePrefs", 1);
+        PlayerPrefs.SetInt("GetCurrentDayChellengedPrefs", 0);
         DateTime start = DateTime.Now;
         Load("Main Menu");
         Wait(1);
@@ -381,6 +382,7 @@ public class MainMenuTests : GameTest
     {
         PlayerPrefs.SetInt("LastDay", Today);
         PlayerPrefs.SetInt("isChallengeCompletePrefs", 1);
+        PlayerPrefs.SetInt("GetCurrentDayChellengedPrefs", 0);
         Load("Main Menu");
         _Timer timer = Find<_Timer>();
         (int, int, int, string)[] ticks = { (10, 14, 31, "10 : 14 : 30"), (10, 15, 0, "10 : 14 : 59"), (10, 0, 0, "9 : 59 : 59"), (3, 5, 10, "3 : 05 : 09") };
