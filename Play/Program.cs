@@ -69,30 +69,33 @@ static class Program
                 Engine.Run(seconds);
                 return true;
         }
-        return words.Length <= 2 && CallButton(words[0], words.Length == 2 ? rest : null);
+        return CallButton(words[0], words[1..]);
     }
 
-    /// <summary>As a UI button's onClick: the public method of this name on the first active component that has it.</summary>
-    static bool CallButton(string name, string number)
+    /// <summary>As a UI button's onClick: the public method of this name, taking these arguments, on the first
+    /// active component that has it.</summary>
+    static bool CallButton(string name, string[] arguments)
     {
-        int value = 0;
-        if (number != null && !int.TryParse(number, out value))
-            return false;
         foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
         {
             MethodInfo method = b.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
-            if (method == null || method.DeclaringType.Assembly == typeof(MonoBehaviour).Assembly)
-                continue;
-            ParameterInfo[] parameters = method.GetParameters();
-            if (number == null ? parameters.Length != 0 : parameters.Length != 1 || parameters[0].ParameterType != typeof(int))
+            if (method == null || method.DeclaringType.Assembly == typeof(MonoBehaviour).Assembly || method.GetParameters().Length != arguments.Length)
                 continue;
             try
             {
-                method.Invoke(b, number == null ? null : new object[] { value });
+                object[] values = new object[arguments.Length];
+                for (int i = 0; i < values.Length; i++)
+                    values[i] = Convert.ChangeType(arguments[i], method.GetParameters()[i].ParameterType, CultureInfo.InvariantCulture);
+                method.Invoke(b, values);
             }
             catch (TargetInvocationException e)
             {
                 Console.WriteLine(e.InnerException);
+            }
+            catch (Exception)
+            {
+                // An argument that does not fit the method's parameter.
+                return false;
             }
             Engine.Run(2 / 30f);
             return true;
@@ -114,6 +117,8 @@ static class Program
         Console.WriteLine("== " + SceneManager.GetActiveScene().name + " ==");
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
             Console.WriteLine(text.transform.parent.name + "/" + text.name + ": " + text.text);
+        foreach (Toggle toggle in UnityEngine.Object.FindObjectsOfType<Toggle>())
+            Console.WriteLine(toggle.transform.parent.name + "/" + toggle.name + ": " + (toggle.isOn ? "on" : "off"));
         foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
             Console.WriteLine(text.name + ": " + text.text?.Replace("\n", " "));
         if (PlayerScript.instance)
