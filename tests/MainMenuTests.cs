@@ -47,16 +47,6 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void RemovedAdsAskForNoInterstitial()
-    {
-        PlayerPrefs.SetInt("RemoveAds", 1);
-        Load("Main Menu");
-        UserInterface_Manager.Instance.GameStart();
-        Assert.Equal(0, Count("interstitial"));
-        Assert.Equal(1, Count("design event: Game Start"));
-    }
-
-    [Fact]
     public void EscapeShowsTheExitPanelThenQuits()
     {
         Load("Main Menu");

@@ -16,14 +16,11 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    public class Collider : Behaviour
+    public abstract class Collider : Behaviour
     {
         public bool isTrigger;
 
-        internal virtual (Vector3 min, Vector3 max) Box()
-        {
-            return (transform.position, transform.position);
-        }
+        internal abstract (Vector3 min, Vector3 max) Box();
     }
 
     public class BoxCollider : Collider

@@ -26,9 +26,9 @@ namespace UnityEngine
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public override bool Equals(object other) { return ReferenceEquals(this, other); }
         public override int GetHashCode() { return id; }
-        public override string ToString() { return name; }
 
-        public static void Destroy(Object o)
+        /// <summary>Takes effect at the end of the frame.</summary>
+        public static void Destroy(GameObject o)
         {
             Engine.destroyQueue.Add(o);
         }
@@ -78,8 +78,6 @@ namespace UnityEngine
         public readonly Transform transform;
         internal readonly List<Component> components = new List<Component>();
         internal bool active = true, asset, kept;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {

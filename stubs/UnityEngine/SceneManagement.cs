@@ -5,7 +5,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get { return Engine.ActiveSceneName; } }
-        public int buildIndex { get { return Engine.ActiveSceneIndex; } }
     }
 
     public static class SceneManager
