@@ -30,7 +30,8 @@ public static class Scenes
         foreach (char c in "RUNSTACDY")
             letters[c] = Pickup("Letter " + c, "Alphabet", null, 0, 0, 0);
 
-        // Items lie at z = 20, 40 and 60 of a block; a train spans 20. Pickups lie where neither side lane has an item.
+        // Items lie at z = 20, 40 and 60 of a block; a train spans 20. Pickups lie clear of the items of both
+        // side lanes, so that a mirrored block keeps them clear.
         ItemType N = ItemType.None, T = ItemType.Train, S = ItemType.SlantTrain, B = ItemType.Barigade;
         firstBlock = Block("FirstBlock", new[] { N, N, T }, new[] { N, N, B }, new[] { N, N, T });
         Pickup("Magnet", "Magnet", firstBlock.transform, 0, 1, 5).AddComponent<RotationScript>().rotate = true;
