@@ -34,7 +34,6 @@ public class _DailyChallengeManager : MonoBehaviour
     {
         isChallengeComplete = DataManager.data.isChallengeComplete;
         currentChallenge = DataManager.data.GetTodaysChallengedIndex;
-        SetActiveDefaultGameObject();
         lastDay = DataManager.data.LastDayPlay;
         // Only inequality of day-of-year is checked, so any change starts the next word.
         currentDay = DateTime.Now.Date.DayOfYear;
@@ -42,8 +41,9 @@ public class _DailyChallengeManager : MonoBehaviour
         print("Current Index\t" + currentChallenge);
 
         // Init_Challenge must run first, because it may advance currentChallenge and reset the
-        // saved picks that Initialize_Challenge_Data reads.
+        // saved picks that Initialize_Challenge_Data reads, and the state that the panels show.
         Init_Challenge();
+        SetActiveDefaultGameObject();
         Initialize_Challenge_Data();
         AdjustImageSize(word.Alphabets.Count);
     }

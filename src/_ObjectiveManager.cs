@@ -44,7 +44,7 @@ public class _ObjectiveManager : MonoBehaviour
     void InitObjectives()
     {
         // The order here defines the indices stored in currentIndex. IsObjectiveComplete matches
-        // its key against these texts by substring.
+        // each key against the word of its text.
         _objectivesList.Add("Collect " + _Coins + " Coins In Single Run.");
         _objectivesList.Add("Collect "+ _Gems + " Gems In Single Run.");
         _objectivesList.Add("Run " + _Distance + " Meters In Single Run.");
@@ -80,8 +80,8 @@ public class _ObjectiveManager : MonoBehaviour
     }
 
     /// <summary>
-    /// value is the run's tally for key. It counts only when the current objective's text contains
-    /// key. Coins go 100, 200, 400; magnets go 2, 4, 6.
+    /// value is the run's tally for key. It counts only when the current objective's text holds
+    /// the key's word. Coins go 100, 200, 400; magnets go 2, 4, 6.
     /// </summary>
     internal void IsObjectiveComplete(int value, string key)
     {
@@ -121,7 +121,7 @@ public class _ObjectiveManager : MonoBehaviour
                 }
                 break;
             case "Score":
-                if (_objectivesList[currentIndex].Contains(key) && value >= _Score)
+                if (_objectivesList[currentIndex].StartsWith(key) && value >= _Score)
                 {
                     _Score *= 2;
                     currentIndex = (currentIndex + 1) % _objectivesList.Count;
@@ -139,7 +139,7 @@ public class _ObjectiveManager : MonoBehaviour
                 }
                 break;
             case "JetPack":
-                if (_objectivesList[currentIndex].Contains(key) && value >= _JetPackPicks)
+                if (_objectivesList[currentIndex].Contains("BoomStick") && value >= _JetPackPicks)
                 {
                     _JetPackPicks += 2;
                     currentIndex = (currentIndex + 1) % _objectivesList.Count;
@@ -148,7 +148,7 @@ public class _ObjectiveManager : MonoBehaviour
                 }
                 break;
             case "ScoreBooster":
-                if (_objectivesList[currentIndex].Contains(key) && value >= _ScoreBoosterPicks)
+                if (_objectivesList[currentIndex].Contains("Score Boosters") && value >= _ScoreBoosterPicks)
                 {
                     _ScoreBoosterPicks += 2;
                     currentIndex = (currentIndex + 1) % _objectivesList.Count;

@@ -284,6 +284,24 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
+    public void JetpackAndBoosterPickupsCompleteTheirObjectivesButTheScoreDoesNot()
+    {
+        PlayerPrefs.SetInt("Obj_CurrentIndex", 5);
+        Load("Main Menu");
+        _ObjectiveManager objectives = _ObjectiveManager.Instance;
+        objectives.IsObjectiveComplete(2, "JetPack");
+        Assert.Equal(6, PlayerPrefs.GetInt("Obj_CurrentIndex"));
+        Assert.Equal(4, PlayerPrefs.GetInt("Obj_JetPackPick"));
+
+        objectives.GetDataFromPrefs();
+        objectives.IsObjectiveComplete(100000, "Score");
+        Assert.Equal(6, PlayerPrefs.GetInt("Obj_CurrentIndex"));
+        objectives.IsObjectiveComplete(2, "ScoreBooster");
+        Assert.Equal(0, PlayerPrefs.GetInt("Obj_CurrentIndex"));
+        Assert.Equal(4, PlayerPrefs.GetInt("Obj_Score_Booster"));
+    }
+
+    [Fact]
     public void PickingTheLastLetterCompletesTheDailyChallenge()
     {
         Load("Main Menu");
@@ -344,6 +362,8 @@ public class MainMenuTests : GameTest
         Assert.Equal("False|False|False", PlayerPrefs.GetString("IsAlphabetPick"));
         Assert.Equal(Today, PlayerPrefs.GetInt("LastDay"));
         Assert.Equal("Grey R", daily.DailyChallengeText_Image[0].sprite.name);
+        Assert.True(daily.dailyChallengePanel.activeSelf);
+        Assert.False(daily.timerPanel.activeSelf);
     }
 
     [Fact]
