@@ -18,8 +18,8 @@ public static class Scenes
     {
         for (int i = 0; i < dressTextures.Length; i++)
             dressTextures[i] = Asset<Texture>(i.ToString());
-        playerMaterials[0] = new Material { name = "Princess", mainTexture = dressTextures[0] };
-        playerMaterials[1] = new Material { name = "Fairy", mainTexture = dressTextures[6] };
+        playerMaterials[0] = new Material { name = "Lily", mainTexture = dressTextures[0] };
+        playerMaterials[1] = new Material { name = "Rose", mainTexture = dressTextures[6] };
 
         redTrain = Obstacle("RedTrain", new Vector3(2.5f, 4, 20));
         greenTrain = Obstacle("GreenTrain", new Vector3(2.5f, 4, 20));
@@ -31,17 +31,16 @@ public static class Scenes
             letters[c] = Pickup("Letter " + c, "Alphabet", null, 0, 0, 0);
 
         // Items lie at z = 20, 40 and 60 of a block; a train spans 20. Pickups lie clear of the items of both
-        // side lanes, so that a mirrored block keeps them clear.
+        // side lanes, so that a mirrored block keeps them clear; the gem, grown to 5 when the coin collector
+        // touches it, too. The first block leaves the middle lane open.
         ItemType N = ItemType.None, T = ItemType.Train, S = ItemType.SlantTrain, B = ItemType.Barigade;
-        firstBlock = Block("FirstBlock", new[] { N, N, T }, new[] { N, N, B }, new[] { N, N, T });
+        firstBlock = Block("FirstBlock", new[] { N, N, T }, new[] { N, N, N }, new[] { N, N, T });
         Pickup("Magnet", "Magnet", firstBlock.transform, 0, 1, 5).AddComponent<RotationScript>().rotate = true;
         Coins(firstBlock.transform, -3, 10, 40);
 
         GameObject jetPackBlock = Block("JetPackBlock", new[] { T, N, N }, new[] { N, N, B }, new[] { N, N, S });
         Coins(jetPackBlock.transform, 0, 10, 30);
-        GameObject gem = Pickup("Gem", "Gem", jetPackBlock.transform, 0, 1, 35);
-        gem.GetComponent<BoxCollider>().size = new Vector3(5, 5, 5);
-        gem.AddComponent<ActionOnCollision>();
+        Pickup("Gem", "Gem", jetPackBlock.transform, 0, 1, 35).AddComponent<ActionOnCollision>();
         Pickup("JetPack", "JetPack", jetPackBlock.transform, 0, 1, 40);
 
         GameObject boosterBlock = Block("BoosterBlock", new[] { B, N, T }, new[] { N, N, B }, new[] { N, S, N });
@@ -96,9 +95,9 @@ public static class Scenes
 
         GameObject selection = Obj("CharacterSelection", canvas);
         PlayerSelection players = selection.AddComponent<PlayerSelection>();
-        players._Player = new[] { Obj("Princess", null), Obj("Fairy", null) };
-        players._playerNames = new List<string> { "Princess", "Fairy" };
-        players._DressPanel = new[] { Hidden(Obj("Princess Dresses", selection.transform)), Hidden(Obj("Fairy Dresses", selection.transform)) };
+        players._Player = new[] { Obj("Lily", null), Obj("Rose", null) };
+        players._playerNames = new List<string> { "Lily", "Rose" };
+        players._DressPanel = new[] { Hidden(Obj("Lily Dresses", selection.transform)), Hidden(Obj("Rose Dresses", selection.transform)) };
         players.Player_Price = new List<int> { 0, 500 };
         players.PriceButtonText = Add<Text>("PriceButton", selection.transform);
         players.PlayerNameText = Add<Text>("PlayerName", selection.transform);
@@ -118,7 +117,7 @@ public static class Scenes
         UserInterface_Manager ui = canvas.gameObject.AddComponent<UserInterface_Manager>();
         ui.MainMenu = mainMenu;
         ui.ExitMenu = exitMenu;
-        ui.DemoPlayer = new[] { Hidden(Obj("Demo Princess", null)), Hidden(Obj("Demo Fairy", null)) };
+        ui.DemoPlayer = new[] { Hidden(Obj("Demo Lily", null)), Hidden(Obj("Demo Rose", null)) };
         ui.totalCoins_CS = Add<Text>("Coins", selection.transform);
         ui.TotalDiamonds_CS = Add<Text>("Diamonds", selection.transform);
         ui.Total_CoinsStore = Add<Text>("Coins", store.transform);

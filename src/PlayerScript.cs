@@ -71,12 +71,6 @@ public class PlayerScript : MonoBehaviour
     internal void DownSwiped()
     {
         PlayerAnimationController.instance._animation.Play("Roll");
-        // In the air, the roll drops the player to the ground.
-        if (!controller.isGrounded)
-        {
-            verticalSpeed = 0;
-            controller.Move(new Vector3(0, -transform.position.y, 0));
-        }
     }
 
     void OnTriggerEnter(Collider other)

@@ -50,7 +50,6 @@ public class GamePlayTests : GameTest
         Assert.Single(SoundFxManager.instance.jumpSound.played);
         Swipe(0, -100);
         Assert.True(animation.IsPlaying("Roll"));
-        Assert.Equal(0, Player.position.y);
     }
 
     [Fact]
@@ -76,12 +75,15 @@ public class GamePlayTests : GameTest
         Transform blocks = GameObject.Find("All Blocks").transform;
         Assert.Equal("FirstBlock(Clone)", blocks.GetChild(0).name);
         Vector3[] obstacles = Object.FindObjectsOfType<DestroyObstacle>().Select(o => o.transform.position).ToArray();
-        Assert.Equal(new[] { new Vector3(-3, 0, 300), new Vector3(0, 0, 300), new Vector3(3, 0, 300) }, obstacles.OrderBy(p => p.x));
+        Assert.Equal(new[] { new Vector3(-3, 0, 300), new Vector3(3, 0, 300) }, obstacles.OrderBy(p => p.x));
 
         Wait(4);
         Assert.Equal(320, GameObject.Find("Platform 1").transform.position.z);
         Assert.Equal(2, blocks.childCount);
         Assert.Contains(blocks.GetChild(1).name, new[] { "FirstBlock(Clone)", "JetPackBlock(Clone)", "BoosterBlock(Clone)" });
+        Wait(8);
+        Assert.True(Player.position.z > 330);
+        Assert.Equal(MyGame.GameState.Playing, MyGame.gameState);
     }
 
     [Fact]
@@ -185,6 +187,8 @@ public class GamePlayTests : GameTest
         Wait(15);
         PlayerPowerManager power = PlayerPowerManager.instance;
         Assert.True(power.isJetpackEnabled);
+        Assert.Equal(1, GamePlayGUI.instance.gems);
+        Assert.Equal("1", GamePlayGUI.instance.gemsText.text);
         Assert.Equal(8, Player.position.y);
         Assert.True(Camera.main.transform.position.y > 10);
         Vector3[] trail = Object.FindObjectsOfType<CoinScript>().Select(c => c.transform.position).Where(p => p.y == 8).ToArray();
@@ -197,9 +201,13 @@ public class GamePlayTests : GameTest
         Assert.False(power.isJetpackEnabled);
         Assert.True(power.isJetPackJustTurnedOff);
         Assert.True(GamePlayGUI.instance.coins >= 5 + 9);
+        // Either way round, the left lane holds a train of this block or the next.
+        Swipe(-100, 0);
         Wait(1);
         Assert.False(power.isJetPackJustTurnedOff);
-        Assert.Equal(MyGame.GameState.Playing, MyGame.gameState);
+        Wait(4);
+        Assert.Equal(MyGame.GameState.GameOver, MyGame.gameState);
+        Assert.Equal(GamePlayGUI.instance.gems, PlayerPrefs.GetInt("TotalDiamonds"));
     }
 
     [Fact]
@@ -208,6 +216,7 @@ public class GamePlayTests : GameTest
         PlayerPrefs.SetInt("TotalCoins", 10);
         Load("Game Play");
         Tap();
+        Swipe(-100, 0);
         Wait(16);
         Assert.Equal(MyGame.GameState.GameOver, MyGame.gameState);
         GamePlayGUI gui = GamePlayGUI.instance;
@@ -226,6 +235,7 @@ public class GamePlayTests : GameTest
         Assert.Equal(MyGame.GameState.Start, MyGame.gameState);
         Assert.Equal(0, Player.position.z);
         Tap();
+        Swipe(-100, 0);
         Wait(16);
         Click("MainMenu");
         Assert.Equal("Main Menu", Scene);

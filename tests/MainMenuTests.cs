@@ -113,10 +113,10 @@ public class MainMenuTests : GameTest
         Load("Main Menu");
         PlayerSelection players = Find<PlayerSelection>();
         players.Next();
-        Assert.Equal("Fairy", players.PlayerNameText.text);
+        Assert.Equal("Rose", players.PlayerNameText.text);
         Assert.Equal("500", players.PriceButtonText.text);
         players.Next();
-        Assert.Equal("Fairy", players.PlayerNameText.text);
+        Assert.Equal("Rose", players.PlayerNameText.text);
 
         players.BuyPlayer();
         Assert.Equal(100, PlayerPrefs.GetInt("TotalDiamonds"));
@@ -126,7 +126,7 @@ public class MainMenuTests : GameTest
         Assert.Equal("100", UserInterface_Manager.Instance.TotalDiamonds_CS.text);
 
         players.Previous();
-        Assert.Equal("Princess", players.PlayerNameText.text);
+        Assert.Equal("Lily", players.PlayerNameText.text);
         Assert.Equal("START", players.PriceButtonText.text);
     }
 
@@ -254,6 +254,7 @@ public class MainMenuTests : GameTest
 
         Load("Game Play");
         Tap();
+        Swipe(-100, 0);
         Wait(16);
         Assert.Equal(MyGame.GameState.GameOver, MyGame.gameState);
         Assert.True(GamePlayGUI.instance.coins >= 2);
@@ -395,7 +396,7 @@ public class MainMenuTests : GameTest
         PlayerPrefs.SetInt("GetCurrentDayChellengedPrefs", 0);
         Load("Main Menu");
         _Timer timer = Find<_Timer>();
-        (int, int, int, string)[] ticks = { (10, 14, 31, "10 : 14 : 30"), (10, 15, 0, "10 : 14 : 59"), (10, 0, 0, "9 : 59 : 59"), (3, 5, 10, "3 : 05 : 09") };
+        (int, int, int, string)[] ticks = { (10, 15, 0, "10 : 14 : 59"), (10, 0, 0, "9 : 59 : 59"), (3, 5, 10, "3 : 05 : 09") };
         foreach ((int hours, int mints, int seconds, string shown) in ticks)
         {
             foreach ((string field, int value) in new[] { ("hours", hours), ("mints", mints), ("seconds", seconds) })

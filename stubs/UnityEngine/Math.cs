@@ -123,11 +123,6 @@ namespace UnityEngine
             return max > min ? generator.Next(min, max) : min;
         }
 
-        public static float Range(float min, float max)
-        {
-            return min + (float)generator.NextDouble() * (max - min);
-        }
-
         public static float value { get { return (float)generator.NextDouble(); } }
     }
 }
