@@ -61,7 +61,8 @@ static class Program
                 if (clicked == null)
                     return false;
                 Engine.Click(clicked);
-                Engine.Run(2 / 30f);
+                // MyButtonScript calls its method 0.2 s after the click.
+                Engine.Run(0.3f);
                 return true;
             case "wait":
                 if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
@@ -73,9 +74,11 @@ static class Program
     }
 
     /// <summary>As a UI button's onClick: the public method of this name, taking these arguments, on the first
-    /// active component that has it.</summary>
+    /// active component that has it, if a button of the active scene calls it.</summary>
     static bool CallButton(string name, string[] arguments)
     {
+        if (Array.IndexOf(Scenes.buttons[SceneManager.GetActiveScene().name], name) < 0)
+            return false;
         foreach (MonoBehaviour b in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
         {
             MethodInfo method = b.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static);
@@ -119,6 +122,8 @@ static class Program
             Console.WriteLine(text.transform.parent.name + "/" + text.name + ": " + text.text);
         foreach (Toggle toggle in UnityEngine.Object.FindObjectsOfType<Toggle>())
             Console.WriteLine(toggle.transform.parent.name + "/" + toggle.name + ": " + (toggle.isOn ? "on" : "off"));
+        foreach (Image image in UnityEngine.Object.FindObjectsOfType<Image>())
+            Console.WriteLine(image.transform.parent.name + "/" + image.name + ": " + (image.sprite ? image.sprite.name : "no sprite") + ", fill " + image.fillAmount);
         foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh>())
             Console.WriteLine(text.name + ": " + text.text?.Replace("\n", " "));
         if (PlayerScript.instance)

@@ -50,6 +50,16 @@ public static class Scenes
         blockPrefabs = new[] { firstBlock, jetPackBlock, boosterBlock };
     }
 
+    /// <summary>The methods that each scene's UI buttons call, bound as a scene file binds them.</summary>
+    public static readonly Dictionary<string, string[]> buttons = new Dictionary<string, string[]>
+    {
+        ["Main Menu"] = new[] { "GameStart", "GameExit", "RateUs", "MoreApps", "Mute_Resume_Music", "Play_One_Shot_Clip", "Next", "Previous",
+            "BuyPlayer", "BuyDressOne", "BuyMagnet", "BuyJetPack", "Buy_Score_multiplier", "PurchaseCoinsPackOne", "PurchaseCoinsPackTwo",
+            "PurchaseCoinsPackThree", "PurchaseCoinsPackFour", "PurchaseRemoveAds", "PurchaseAllUpgrades", "RestorePurchases",
+            "OnGPSSignInClicked", "OnGPSHighScoreClicked", "OnGPSShowScoreClicked", "ShowConsoliAds", "Reset", "CheckCoins" },
+        ["Game Play"] = new[] { "GamePause", "GameResume", "RestartGame", "BackToMainMenu", "ButtonClickSound", "ActiveRandom" },
+    };
+
     public static void Register()
     {
         Engine.AddScene(0, "Main Menu", MainMenu);

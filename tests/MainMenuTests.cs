@@ -321,6 +321,7 @@ public class MainMenuTests : GameTest
         Assert.Equal(500, PlayerPrefs.GetInt("TotalDiamonds"));
         Assert.Equal(1, PlayerPrefs.GetInt("isChallengeCompletePrefs"));
         Assert.True(_DailyChallengeManager.Instance.timerPanel.activeSelf);
+        Assert.Equal("Green N", _DailyChallengeManager.Instance.DailyChallengeText_Image[2].sprite.name);
 
         Load("Main Menu");
         daily = _DailyChallengeManager.Instance;
