@@ -99,11 +99,8 @@ public class PlayerScript : MonoBehaviour
                 PlayerPowerManager.instance.TurnOn(other.tag);
                 break;
             case "Alphabet":
-                // A letter is named with its index in the word; its image turns green.
-                _DailyChallengeManager daily = _DailyChallengeManager.Instance;
-                int index = int.Parse(other.name);
-                daily.UpdateIndexValue(index);
-                daily.DailyChallengeText_Image[index].sprite = daily._AllWords[daily.currentChallenge].GreenAlphabet[index];
+                // A letter is named with its index in the word.
+                _DailyChallengeManager.Instance.UpdateIndexValue(int.Parse(other.name));
                 Destroy(other.gameObject);
                 break;
         }

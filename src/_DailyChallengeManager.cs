@@ -125,11 +125,13 @@ public class _DailyChallengeManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Marks the letter as picked, saves the flags, rechecks completion, then swaps the panels.
+    /// Marks the letter as picked and its image green, saves the flags, rechecks completion, then
+    /// swaps the panels.
     /// </summary>
     internal void UpdateIndexValue(int value)
     {
         IsAlphabetPicked[value] = true;
+        DailyChallengeText_Image[value].sprite = word.GreenAlphabet[value];
         DataManager.data.IsAlphabetPick = IsAlphabetPicked.ToArray();
         isDailyChallengeComplete();
         SetActiveDefaultGameObject();
