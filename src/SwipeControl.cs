@@ -119,7 +119,7 @@ public class SwipeControl : MonoBehaviour
             {
                 Swiped(SwipeDirection.Left);
             }
-            else if (angle >= 67.5f && angle < 135f)
+            else if (angle >= 45f && angle < 135f)
             {
                 Swiped(SwipeDirection.Down);
             }

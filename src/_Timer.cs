@@ -17,6 +17,7 @@ public class _Timer : MonoBehaviour
         hours = timeLeft / 3600;
         mints = timeLeft / 60 % 60;
         seconds = timeLeft % 60;
+        CancelInvoke("UpdateTimer");
         InvokeRepeating("UpdateTimer", 1, 1);
     }
 

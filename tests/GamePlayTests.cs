@@ -50,6 +50,10 @@ public class GamePlayTests : GameTest
         Assert.Single(SoundFxManager.instance.jumpSound.played);
         Swipe(0, -100);
         Assert.True(animation.IsPlaying("Roll"));
+        Wait(1);
+        Assert.False(animation.IsPlaying("Roll"));
+        Swipe(-50, -87);
+        Assert.True(animation.IsPlaying("Roll"));
     }
 
     [Fact]

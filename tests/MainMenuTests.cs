@@ -380,6 +380,12 @@ public class MainMenuTests : GameTest
         _Timer timer = Find<_Timer>();
         string[] expected = new[] { 0, 1 }.Select(s => Left(start.AddSeconds(s))).ToArray();
         Assert.Contains(timer.timerText.text, expected);
+        timer.gameObject.SetActive(false);
+        timer.gameObject.SetActive(true);
+        start = DateTime.Now;
+        Wait(3);
+        expected = new[] { 2, 3 }.Select(s => Left(start.AddSeconds(s))).ToArray();
+        Assert.Contains(timer.timerText.text, expected);
     }
 
     /// <summary>The display a second after the timer read the clock at this time.</summary>
