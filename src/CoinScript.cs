@@ -15,7 +15,7 @@ public class CoinScript : MonoBehaviour
     void Update()
     {
         // A new random spin rate of 120 to 180 degrees per second is drawn every frame.
-        transform.Rotate(Vector3.up * Time.deltaTime * (float)Random.Range(120, 180));
+        transform.Rotate(Vector3.up * Time.deltaTime * Random.Range(120, 180));
         // Only visible coins are pulled, so off-screen coins stay put.
         if (moveCoinTowardsPlayer && coinRenderer.GetComponent<Renderer>().isVisible)
         {

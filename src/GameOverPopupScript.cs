@@ -23,7 +23,7 @@ public class GameOverPopupScript : MonoBehaviour
     void RestartButtonClicked()
     {
         // Reloads whichever scene is active, so restart works from any gameplay scene.
-        SceneManager.LoadScene(SceneManager.GetActiveScene().name.ToString());
+        SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 
     void MainMenuButtonClicked()

@@ -19,8 +19,8 @@ public class Missions : MonoBehaviour
         DontDestroyOnLoad(gameObject);
         Init();
 
-        Mission1Text.text = _Missions[currentMissionActive].ToString();
-        Mission2Text.text = _Missions[currentMissionActive + 1].ToString();
+        Mission1Text.text = _Missions[currentMissionActive];
+        Mission2Text.text = _Missions[currentMissionActive + 1];
     }
     void Init()
     {

@@ -37,13 +37,13 @@ public class PlayerSelection : MonoBehaviour
         }
         if (isBuy[_currentPlayer])
         {
-            PriceButtonText.text = "START".ToString();
+            PriceButtonText.text = "START";
             coinImage.gameObject.SetActive(false);
             _DressPanel[_currentPlayer].SetActive(true);
         }
 
         _Player[_currentPlayer].transform.DOMove(CenterPoint.position, 0.75f, false);
-        PlayerNameText.text = _playerNames[_currentPlayer].ToString();
+        PlayerNameText.text = _playerNames[_currentPlayer];
     }
 
     public void Next()
@@ -57,7 +57,7 @@ public class PlayerSelection : MonoBehaviour
         _currentPlayer++;
         _DressPanel[_currentPlayer].SetActive(true);
         _Player[_currentPlayer].transform.DOMove(CenterPoint.position, 0.75f, false);
-        PlayerNameText.text = _playerNames[_currentPlayer].ToString();
+        PlayerNameText.text = _playerNames[_currentPlayer];
         CharacterToBuy(_currentPlayer);
     }
     public void Previous()
@@ -71,7 +71,7 @@ public class PlayerSelection : MonoBehaviour
         _currentPlayer--;
         _DressPanel[_currentPlayer].SetActive(true);
         _Player[_currentPlayer].transform.DOMove(CenterPoint.position, 0.75f, false);
-        PlayerNameText.text = _playerNames[_currentPlayer].ToString();
+        PlayerNameText.text = _playerNames[_currentPlayer];
         CharacterToBuy(_currentPlayer);
     }
     void CharacterToBuy(int index)
@@ -81,7 +81,7 @@ public class PlayerSelection : MonoBehaviour
         {         
             if (newDress[currentDressIndex])
             {
-                PriceButtonText.text = "START".ToString();
+                PriceButtonText.text = "START";
                 coinImage.gameObject.SetActive(false);
                 PlayerPrefs.SetInt("Santa",index);
             }
@@ -148,7 +148,7 @@ public class PlayerSelection : MonoBehaviour
             }
             else
             {
-                PriceButtonText.text = "START".ToString();
+                PriceButtonText.text = "START";
                 coinImage.gameObject.SetActive(false);
             }
         }

@@ -45,8 +45,8 @@ public class UserInterface_Manager : MonoBehaviour
     }
     void ShowExitPanel()
     {
-        MainMenu.gameObject.SetActive(false);
-        ExitMenu.gameObject.SetActive(true);
+        MainMenu.SetActive(false);
+        ExitMenu.SetActive(true);
     }
     public void GameExit()
     {

@@ -163,9 +163,9 @@ public class _ObjectiveManager : MonoBehaviour
     {
         // Shows the current objective and the next two, wrapping, with zero-based numbers. Index 6
         // of 7 shows 6, 0, 1.
-        mission1Text.text = currentIndex + ". " + _objectivesList[currentIndex].ToString();
-        mission2Text.text = ((currentIndex + 1) % _objectivesList.Count) + ". " + _objectivesList[(currentIndex + 1) % _objectivesList.Count].ToString();
-        mission3Text.text = ((currentIndex + 2) % _objectivesList.Count) + ". " + _objectivesList[(currentIndex + 2) % _objectivesList.Count].ToString();
+        mission1Text.text = currentIndex + ". " + _objectivesList[currentIndex];
+        mission2Text.text = ((currentIndex + 1) % _objectivesList.Count) + ". " + _objectivesList[(currentIndex + 1) % _objectivesList.Count];
+        mission3Text.text = ((currentIndex + 2) % _objectivesList.Count) + ". " + _objectivesList[(currentIndex + 2) % _objectivesList.Count];
     }
 
     internal bool GetCurrentObjective(string value)
