@@ -256,13 +256,10 @@ public static class PlayerPrefsX
 
     public static string[] GetStringArray(string key, char separator)
     {
-        string[] stringArray;
-
         if (PlayerPrefs.HasKey(key))
         {
             // A stored empty string splits into one empty element, not an empty array.
-            stringArray = PlayerPrefs.GetString(key).Split(separator);
-            return stringArray;
+            return PlayerPrefs.GetString(key).Split(separator);
         }
 
         return new string[0];
@@ -270,12 +267,9 @@ public static class PlayerPrefsX
 
     public static string[] GetStringArray(string key)
     {
-        string[] stringArray;
-
         if (PlayerPrefs.HasKey(key))
         {
-            stringArray = PlayerPrefs.GetString(key).Split('\n');
-            return stringArray;
+            return PlayerPrefs.GetString(key).Split('\n');
         }
 
         return new string[0];

@@ -26,8 +26,6 @@ public class SoundFxManager : MonoBehaviour
 
     void Start()
     {
-
-        int value = DataManager.data.MusicIsOn;
         // A saved true mutes every source; if the setting was never saved, the default false
         // leaves all sounds playing.
         CheckSoundIsOn(PlayerPrefsPlus.GetBool("Music", false));
