@@ -221,7 +221,7 @@ public class DataManager : MonoBehaviour
             return PlayerPrefs.GetInt("RedDiamonds",0);
         }
     }
-    public bool[] currentPlayer
+    public bool[] ownedPlayers
     {
         set
         {

@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LeaderBoardTest : MonoBehaviour
 {
-    private string leaderboadrId = "YOUR_LEADERBOARD_ID";
+    private string leaderboardId = "YOUR_LEADERBOARD_ID";
 
     public void OnGPSSignInClicked()
     {
@@ -13,12 +13,12 @@ public class LeaderBoardTest : MonoBehaviour
     public void OnGPSHighScoreClicked()
     {
         // A fixed score of 500 is submitted, not the player's score.
-        GoogleGameCenter.SubmitScore(leaderboadrId, 500);
+        GoogleGameCenter.SubmitScore(leaderboardId, 500);
     }
 
     public void OnGPSShowScoreClicked()
     {
-        GoogleGameCenter.showLeaderboard(leaderboadrId);
+        GoogleGameCenter.showLeaderboard(leaderboardId);
     }
 
     public void ShowConsoliAds()

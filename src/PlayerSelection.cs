@@ -28,8 +28,8 @@ public class PlayerSelection : MonoBehaviour
     void Start()
     {
        
-        if (DataManager.data.currentPlayer.Length != 0)
-            isBuy = DataManager.data.currentPlayer;
+        if (DataManager.data.ownedPlayers.Length != 0)
+            isBuy = DataManager.data.ownedPlayers;
 
         if (DataManager.data._newDress.Length != 0)
         {
@@ -125,7 +125,7 @@ public class PlayerSelection : MonoBehaviour
             {
                 DataManager.data.TotalDiamondsPick -= Player_Price[_currentPlayer];
                 isBuy[_currentPlayer] = true;
-                DataManager.data.currentPlayer = isBuy;
+                DataManager.data.ownedPlayers = isBuy;
                 CharacterToBuy(_currentPlayer);
             }
             else

@@ -25,16 +25,16 @@ public class SwipeControl : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            OnMouseDown1();
+            OnTouchStart();
         }
         else if (Input.GetMouseButtonUp(0))
         {
-            OnMouseUp1();
+            OnTouchEnd();
         }
     }
 
 
-    void OnMouseDown1()
+    void OnTouchStart()
     {
 
         // The state is checked again after StartGame, so the press that starts a run also begins a
@@ -67,7 +67,7 @@ public class SwipeControl : MonoBehaviour
 
     }
 
-    void OnMouseUp1()
+    void OnTouchEnd()
     {
         if (MyGame.gameState != MyGame.GameState.Playing)
         {

@@ -52,16 +52,16 @@ public class _DailyChallengeManager : MonoBehaviour
     {
         currentIndex = DataManager.data.currentAlphabetIndex;
         word = _AllWords[currentChallenge];
-        bool[] dataManager = DataManager.data.IsAlphabetPick;
+        bool[] savedPicks = DataManager.data.IsAlphabetPick;
         // An empty saved array means no progress is saved. The word's own list is then assigned,
         // not copied, so later picks write into it too.
-        if (dataManager.Length == 0)
+        if (savedPicks.Length == 0)
         {
             IsAlphabetPicked = word.IsAlphabetPicked;
         }
         else
         {
-            IsAlphabetPicked = dataManager.ToList();
+            IsAlphabetPicked = savedPicks.ToList();
         }
         // DailyChallengeText_Image needs at least as many entries as the word has letters.
         for (int i = 0; i < word.Alphabets.Count; i++)

@@ -134,9 +134,9 @@ public class _StoreManagers : MonoBehaviour {
                 return;
             }
             _Store.SetActive (true);
-			// Invoke looks up the method by name, so renaming ShowPopUp breaks this without a
+			// Invoke looks up the method by name, so renaming HidePopUp breaks this without a
 			// compile error.
-			Invoke ("ShowPopUp", 0.5f);
+			Invoke ("HidePopUp", 0.5f);
 
         }
 	}
@@ -169,7 +169,7 @@ public class _StoreManagers : MonoBehaviour {
                 return;
             }
             _Store.SetActive (true);
-			Invoke ("ShowPopUp", 0.5f);
+			Invoke ("HidePopUp", 0.5f);
 		}
 	}
 
@@ -201,13 +201,13 @@ public class _StoreManagers : MonoBehaviour {
                 return;
             }
             _Store.SetActive (true);
-			Invoke ("ShowPopUp", 0.5f);
+			Invoke ("HidePopUp", 0.5f);
 		}
 	}
     /// <summary>
     /// Hides the store panel half a second after a failed purchase opened it.
     /// </summary>
-    void ShowPopUp()
+    void HidePopUp()
     {
         _Store.SetActive (false);
     }

@@ -7,15 +7,15 @@ using UnityEngine.UI;
 /// </summary>
 public class _Timer : MonoBehaviour
 {
-    int hours, mints, seconds;
+    int hours, minutes, seconds;
     public Text timerText;
     void OnEnable()
     {
         //Initialize Three Variable
         int timeLeft = 24 * 60 * 60 - (int)DateTime.Now.TimeOfDay.TotalSeconds;
-        // The time left until midnight: at 13:45:30, hours is 10, mints is 14 and seconds is 30.
+        // The time left until midnight: at 13:45:30, hours is 10, minutes is 14 and seconds is 30.
         hours = timeLeft / 3600;
-        mints = timeLeft / 60 % 60;
+        minutes = timeLeft / 60 % 60;
         seconds = timeLeft % 60;
         CancelInvoke("UpdateTimer");
         InvokeRepeating("UpdateTimer", 1, 1);
@@ -25,11 +25,11 @@ public class _Timer : MonoBehaviour
     {
         if (seconds == 0)
         {
-            mints--;
+            minutes--;
             seconds = 59;
-            if (mints == -1)
+            if (minutes == -1)
             {
-                mints = 59;
+                minutes = 59;
                 hours--; 
             }
         }
@@ -38,6 +38,6 @@ public class _Timer : MonoBehaviour
             seconds--;
         }
 
-        timerText.text = hours + " : " + mints.ToString("00") + " : " + seconds.ToString("00");
+        timerText.text = hours + " : " + minutes.ToString("00") + " : " + seconds.ToString("00");
     }
 }

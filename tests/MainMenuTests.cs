@@ -404,9 +404,9 @@ public class MainMenuTests : GameTest
         Load("Main Menu");
         _Timer timer = Find<_Timer>();
         (int, int, int, string)[] ticks = { (10, 15, 0, "10 : 14 : 59"), (10, 0, 0, "9 : 59 : 59"), (3, 5, 10, "3 : 05 : 09") };
-        foreach ((int hours, int mints, int seconds, string shown) in ticks)
+        foreach ((int hours, int minutes, int seconds, string shown) in ticks)
         {
-            foreach ((string field, int value) in new[] { ("hours", hours), ("mints", mints), ("seconds", seconds) })
+            foreach ((string field, int value) in new[] { ("hours", hours), ("minutes", minutes), ("seconds", seconds) })
                 typeof(_Timer).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(timer, value);
             Wait(1);
             Assert.Equal(shown, timer.timerText.text);
